@@ -1,0 +1,29 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Camera_Controler : MonoBehaviour
+{
+	//カメラ関連
+	public Transform target;
+	// Use this for initialization
+	public virtual void Start(){}
+	
+	// Update is called once per frame
+	public virtual void LateUpdate ()
+	{
+		float myangle = 0.5625f;
+		float height = (Game_Controler.cameraSize * myangle)*2;
+		var pos_x = 0;
+		Vector3 pos = transform.position;
+		pos.x = pos_x;
+		transform.position = pos;
+
+		var pos_y = target.transform.position.y - height*1/2;
+		pos = transform.position;
+		pos.y = pos_y;
+		transform.position = pos;
+
+	}
+
+	public virtual void Main(){}
+}
