@@ -58,11 +58,11 @@ public static class Host
 		GameObject shown = GameObject.Find(path);
 		Console.WriteLine(shown.name + " at " + shown.transform.position);
 		foreach (Component component in shown.components)
-			foreach (MemberInfo member in component.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+			foreach (MemberInfo member in component.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+				.Where(m => m is FieldInfo || m is PropertyInfo))
 			{
-				object value = member is FieldInfo field ? field.GetValue(component) : (member as PropertyInfo)?.GetValue(component);
-				if (member is FieldInfo || member is PropertyInfo)
-					Console.WriteLine("  " + component.GetType().Name + "." + member.Name + " = " + (value is IEnumerable list && !(value is string) ? string.Join(", ", list.Cast<object>()) : value));
+				object value = member is FieldInfo field ? field.GetValue(component) : ((PropertyInfo)member).GetValue(component);
+				Console.WriteLine("  " + component.GetType().Name + "." + member.Name + " = " + (value is IEnumerable list && !(value is string) ? string.Join(", ", list.Cast<object>()) : value));
 			}
 	}
 

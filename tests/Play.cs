@@ -14,6 +14,7 @@ public abstract class Play
 	{
 		PlayerPrefs.DeleteAll();
 		Input.axes.Clear();
+		Input.keys.Clear();
 		Application.platform = RuntimePlatform.LinuxPlayer;
 		Host.Open();
 	}
