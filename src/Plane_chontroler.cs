@@ -25,6 +25,9 @@ public class Plane_Controler : MonoBehaviour {
 	//操縦している平面オブジェクト(自分)につけられたテクスチャ
 	//(つまり、自分の頭につけられた帽子)
 	GameObject plane_texture;
+	//FixedUpdateは1フレームに0回にも2回にもなるので、キーの押下はUpdateで覚えておく
+	bool key_space;
+	bool key_escape;
 
 
 
@@ -46,10 +49,16 @@ public class Plane_Controler : MonoBehaviour {
 		se =  Resources.Load("Sounds/click_yes");
 	}
 
+	public virtual void  Update (){
+		if(Input.GetKeyDown(KeyCode.Space))key_space = true;
+		if(Input.GetKeyDown(KeyCode.Escape))key_escape = true;
+	}
+
 	public virtual void  FixedUpdate (){
-		
+		bool space = key_space, escape = key_escape;
+		key_space = key_escape = false;
 		//ポーズ機能
-		if(Input.GetKeyDown(KeyCode.Space)){
+		if(space){
 			object audio=se;
 			if (!(audio is AudioClip))audio = Boo.Lang.Runtime.RuntimeServices.Coerce(audio, typeof(AudioClip));
 			NGUITools.PlaySound((AudioClip)audio);
@@ -65,7 +74,7 @@ public class Plane_Controler : MonoBehaviour {
 
 		//Android用
 		if(Application.platform == RuntimePlatform.Android){
-			if(Input.GetKeyDown(KeyCode.Escape)){
+			if(escape){
 				Application.Quit();
 			}
 		}

@@ -53,7 +53,7 @@ public class GameTests : Play
 	public void ScoreAttackKeepsAddingWallsAheadWithASpeedUpSectionAtEveryTwentiethWall()
 	{
 		StartGame("t_scoreattack", "l_easy");
-		Run("key Space", "frames 1"); // paused: the plane stays where it is put
+		Run("key Space", "frames 2"); // paused: the plane stays where it is put
 		Plane.transform.position = new Vector3(0, -700, 0);
 		Run("frames 60");
 		Assert.True(Create_Wall.farest_wallend <= Get<Camera>("/Main Camera").transform.position.y - 44);
@@ -89,14 +89,14 @@ public class GameTests : Play
 	public void SpaceAndTheButtonsPauseAndResume()
 	{
 		StartGame("t_scoreattack", "l_easy");
-		Run("key Space", "frames 1");
+		Run("key Space", "frames 2");
 		Assert.Equal(2, Game.situation);
 		Assert.Equal(new[] { 0f, 0f }, At(Anchor + "Pause"));
 		Assert.Equal(1, Alpha("BlackPanel"));
 		float y = Plane.transform.position.y;
 		Run("frames 5");
 		Assert.Equal(y, Plane.transform.position.y);
-		Run("key Space", "frames 1");
+		Run("key Space", "frames 2");
 		Assert.Equal(1, Game.situation);
 		Assert.Equal(new[] { 0f, 0f }, At(Anchor + "Play"));
 		Assert.Equal(0, Alpha("BlackPanel"));
@@ -189,7 +189,7 @@ public class GameTests : Play
 		Run("frames 5");
 		Plane.transform.position = Wall("Wall").transform.position;
 		Run("frames 1");
-		Assert.Contains("LoadLevel Game", Run("key Space", "frames 1"));
+		Assert.Contains("LoadLevel Game", Run("key Space", "frames 2"));
 		Assert.Equal(new[] { 1f, 0f, 1f }, new[] { Game.situation, Game.Score, Game.HighScore });
 
 		Run("frames 1");

@@ -158,6 +158,6 @@ public class TitleTests : Play
 		Assert.Contains("Quit", Run("key Escape", "KeyEvent"));
 		Assert.Contains("Quit", Run("frames 1", "platform Android", "key Escape", "frames 1"));
 		Run("t_scoreattack", "frames 21", "l_easy", "frames 1");
-		Assert.Contains("Quit", Run("key Escape", "frames 1"));
+		Assert.Contains("Quit", Run("key Escape", "frames 2"));
 	}
 }
