@@ -38,7 +38,7 @@ public class Game_Controler : MonoBehaviour {
 	private int d_score = 1;
 	// Use this for initialization
 	public virtual void  Start (){
-		Main ();//C#のスクリプトではエンジンがMainを呼ばないので、壁作成の参照はここで取る
+		Main ();//C#のスクリプトのMainを呼ばないエンジンでも、壁作成の参照をここで取る
 
 		gameObject.transform.camera.orthographicSize = cameraSize;
 		mycamera = GameObject.Find("Main Camera");
