@@ -158,7 +158,7 @@ public class TitleMenu : MonoBehaviour
     public virtual void r_tweet()
     {
         string modeName = null;
-        float[] scores = new float[]{UnityEngine.PlayerPrefs.GetFloat(RuntimeServices.op_Addition(this.mode, "-0-0")), UnityEngine.PlayerPrefs.GetFloat(RuntimeServices.op_Addition(this.mode, "-1-0")), UnityEngine.PlayerPrefs.GetFloat(RuntimeServices.op_Addition(this.mode, "-2-0"))};
+        float[] scores = new float[]{UnityEngine.PlayerPrefs.GetFloat(this.mode + "-0-0"), UnityEngine.PlayerPrefs.GetFloat(this.mode + "-1-0"), UnityEngine.PlayerPrefs.GetFloat(this.mode + "-2-0")};
         string[] texts = new string[]{string.Empty, string.Empty, string.Empty};
         int i;
         if (this.mode == 0)
@@ -172,18 +172,18 @@ public class TitleMenu : MonoBehaviour
         else
         {
             modeName = "ScoreAttack";
-            texts[0] = RuntimeServices.op_Addition(string.Empty, scores[0]);
-            texts[1] = RuntimeServices.op_Addition(string.Empty, scores[1]);
-            texts[2] = RuntimeServices.op_Addition(string.Empty, scores[2]);
+            texts[0] = string.Empty + scores[0];
+            texts[1] = string.Empty + scores[1];
+            texts[2] = string.Empty + scores[2];
         }
         string platformTag = null;
         if (RuntimeServices.EqualityOperator(UnityEngine.Application.platform, UnityEngine.RuntimePlatform.Android)) platformTag = string.Empty;
         else platformTag = "%20(web)";
-        string text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("%22Pass%20the%20Walls", platformTag), "%22%20-%20"), modeName), "%0AEasy%3A%20"), texts[0]), "%0ANorm%3A%20"), texts[1]), "%0AHard%3A%20"), texts[2]), "%0A");
+        string text = "%22Pass%20the%20Walls" + platformTag + "%22%20-%20" + modeName + "%0AEasy%3A%20" + texts[0] + "%0ANorm%3A%20" + texts[1] + "%0AHard%3A%20" + texts[2] + "%0A";
         string hashtags = "Pass_the_Walls";
         string url = string.Empty;
         if (RuntimeServices.EqualityOperator(UnityEngine.Application.platform, UnityEngine.RuntimePlatform.Android)) url = "https://play.google.com/store/apps/details?id=lanveRix.ptw";
-        UnityEngine.Application.OpenURL(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("https://twitter.com/intent/tweet?hashtags=", hashtags), "&text="), text), "&url="), url));
+        UnityEngine.Application.OpenURL("https://twitter.com/intent/tweet?hashtags=" + hashtags + "&text=" + text + "&url=" + url);
         UnityEngine.PlayerPrefs.SetInt("twitterbutton", UnityEngine.PlayerPrefs.GetInt("twitterbutton") + 1);
         if (UnityEngine.Social.localUser.authenticated)
         {
@@ -222,13 +222,13 @@ public class TitleMenu : MonoBehaviour
         this.uigrid.Reposition();
         this.uilabel = (UILabel)this.r_label.GetComponent("UILabel");
         title = string.Empty;
-        if (RuntimeServices.EqualityOperator(this.mode, 1)) title = RuntimeServices.op_Addition(title, "Score Attack\n");
-        else title = RuntimeServices.op_Addition(title, "Time Attack\n");
-        if (RuntimeServices.EqualityOperator(this.level, 0)) title = RuntimeServices.op_Addition(title, "Easy");
-        else if (RuntimeServices.EqualityOperator(this.level, 1)) title = RuntimeServices.op_Addition(title, "Normal");
-        else title = RuntimeServices.op_Addition(title, "Hard");
+        if (RuntimeServices.EqualityOperator(this.mode, 1)) title += "Score Attack\n";
+        else title += "Time Attack\n";
+        if (RuntimeServices.EqualityOperator(this.level, 0)) title += "Easy";
+        else if (RuntimeServices.EqualityOperator(this.level, 1)) title += "Normal";
+        else title += "Hard";
         this.uilabel.text = title;
-        scores = new float[]{UnityEngine.PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.mode, "-"), this.level), "-0")), UnityEngine.PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.mode, "-"), this.level), "-1")), UnityEngine.PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.mode, "-"), this.level), "-2"))};
+        scores = new float[]{UnityEngine.PlayerPrefs.GetFloat(this.mode + "-" + this.level + "-0"), UnityEngine.PlayerPrefs.GetFloat(this.mode + "-" + this.level + "-1"), UnityEngine.PlayerPrefs.GetFloat(this.mode + "-" + this.level + "-2")};
         rank1 = null;
         rank2 = null;
         rank3 = null;
@@ -247,11 +247,11 @@ public class TitleMenu : MonoBehaviour
         else
         {
             this.uilabel = (UILabel)rank1.GetComponent("UILabel");
-            this.uilabel.text = RuntimeServices.op_Addition(string.Empty, scores[0]);
+            this.uilabel.text = string.Empty + scores[0];
             this.uilabel = (UILabel)rank2.GetComponent("UILabel");
-            this.uilabel.text = RuntimeServices.op_Addition(string.Empty, scores[1]);
+            this.uilabel.text = string.Empty + scores[1];
             this.uilabel = (UILabel)rank3.GetComponent("UILabel");
-            this.uilabel.text = RuntimeServices.op_Addition(string.Empty, scores[2]);
+            this.uilabel.text = string.Empty + scores[2];
         }
     }
 
@@ -330,8 +330,8 @@ public class TitleMenu : MonoBehaviour
                 {
                     for (int rank = 0; rank < 3; rank++)
                     {
-                        UnityEngine.PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(modeIndex, "-"), levelIndex), "-"), rank), 0);
-                        UnityEngine.PlayerPrefs.DeleteKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(modeIndex, "-"), levelIndex), "-"), rank));
+                        UnityEngine.PlayerPrefs.SetFloat(modeIndex + "-" + levelIndex + "-" + rank, 0);
+                        UnityEngine.PlayerPrefs.DeleteKey(modeIndex + "-" + levelIndex + "-" + rank);
                     }
                 }
             }

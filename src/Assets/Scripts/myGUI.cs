@@ -96,12 +96,12 @@ public class myGUI : MonoBehaviour
         }
         else
         {
-            this.changeGUILabelText(this.l_score, RuntimeServices.op_Addition(string.Empty, score));
-            this.changeGUILabelText(this.l_highscore, RuntimeServices.op_Addition(string.Empty, highScore));
+            this.changeGUILabelText(this.l_score, string.Empty + score);
+            this.changeGUILabelText(this.l_highscore, string.Empty + highScore);
             myGUI self = this;
             object resultLabel = this.l_result_score;
             if (!(resultLabel is GameObject)) resultLabel = RuntimeServices.Coerce(resultLabel, typeof(GameObject));
-            self.changeGUILabelText((GameObject)resultLabel, RuntimeServices.op_Addition(string.Empty, score));
+            self.changeGUILabelText((GameObject)resultLabel, string.Empty + score);
         }
     }
 
@@ -171,11 +171,11 @@ public class myGUI : MonoBehaviour
         else
         {
             label = (UILabel)this.l_result_1.GetComponent("UILabel");
-            label.text = RuntimeServices.op_Addition(string.Empty, scores[0]);
+            label.text = string.Empty + scores[0];
             label = (UILabel)this.l_result_2.GetComponent("UILabel");
-            label.text = RuntimeServices.op_Addition(string.Empty, scores[1]);
+            label.text = string.Empty + scores[1];
             label = (UILabel)this.l_result_3.GetComponent("UILabel");
-            label.text = RuntimeServices.op_Addition(string.Empty, scores[2]);
+            label.text = string.Empty + scores[2];
         }
     }
 
