@@ -70,7 +70,7 @@ public class TitleMenu : MonoBehaviour
         UISlider slider = null;
         UnityEngine.Object clickSound = UnityEngine.Resources.Load("Sounds/click_yes");
         slider = (UISlider)this.slider_sevol.GetComponent("UISlider");
-        if (!RuntimeServices.EqualityOperator(slider.sliderValue, this.tmp_sevol))
+        if (slider.sliderValue != this.tmp_sevol)
         {
             NGUITools.PlaySound((UnityEngine.AudioClip)clickSound);
             this.tmp_sevol = slider.sliderValue;
@@ -79,11 +79,11 @@ public class TitleMenu : MonoBehaviour
             audio = (UnityEngine.AudioSource)this.mycamera.GetComponent("AudioSource");
             audio.volume = UnityEngine.PlayerPrefs.GetFloat("se_vol");
         }
-        if (RuntimeServices.EqualityOperator(UnityEngine.Application.platform, UnityEngine.RuntimePlatform.Android) && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape)) UnityEngine.Application.Quit();
+        if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape)) UnityEngine.Application.Quit();
     }
 
     public virtual void KeyEvent()
-    { if (RuntimeServices.EqualityOperator(UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape), true)) UnityEngine.Application.Quit(); }
+    { if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Escape)) UnityEngine.Application.Quit(); }
 
     public virtual void t_scoreattack()
     {
@@ -167,7 +167,7 @@ public class TitleMenu : MonoBehaviour
             texts[0] = string.Format("{1:0}:{2:00}.{3:000}", UnityEngine.Mathf.Floor(scores[0] / 3600f), UnityEngine.Mathf.Floor(scores[0] / 60f), UnityEngine.Mathf.Floor(scores[0] % 60f), (scores[0] % 1) * 1000);
             texts[1] = string.Format("{1:0}:{2:00}.{3:000}", UnityEngine.Mathf.Floor(scores[1] / 3600f), UnityEngine.Mathf.Floor(scores[1] / 60f), UnityEngine.Mathf.Floor(scores[1] % 60f), (scores[1] % 1) * 1000);
             texts[2] = string.Format("{1:0}:{2:00}.{3:000}", UnityEngine.Mathf.Floor(scores[2] / 3600f), UnityEngine.Mathf.Floor(scores[2] / 60f), UnityEngine.Mathf.Floor(scores[2] % 60f), (scores[2] % 1) * 1000);
-            for (i = 0; i < 3; i++) if (RuntimeServices.EqualityOperator(scores[i], 0)) texts[i] = "-";
+            for (i = 0; i < 3; i++) if (scores[i] == 0) texts[i] = "-";
         }
         else
         {
@@ -177,12 +177,12 @@ public class TitleMenu : MonoBehaviour
             texts[2] = string.Empty + scores[2];
         }
         string platformTag = null;
-        if (RuntimeServices.EqualityOperator(UnityEngine.Application.platform, UnityEngine.RuntimePlatform.Android)) platformTag = string.Empty;
+        if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android) platformTag = string.Empty;
         else platformTag = "%20(web)";
         string text = "%22Pass%20the%20Walls" + platformTag + "%22%20-%20" + modeName + "%0AEasy%3A%20" + texts[0] + "%0ANorm%3A%20" + texts[1] + "%0AHard%3A%20" + texts[2] + "%0A";
         string hashtags = "Pass_the_Walls";
         string url = string.Empty;
-        if (RuntimeServices.EqualityOperator(UnityEngine.Application.platform, UnityEngine.RuntimePlatform.Android)) url = "https://play.google.com/store/apps/details?id=lanveRix.ptw";
+        if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android) url = "https://play.google.com/store/apps/details?id=lanveRix.ptw";
         UnityEngine.Application.OpenURL("https://twitter.com/intent/tweet?hashtags=" + hashtags + "&text=" + text + "&url=" + url);
         UnityEngine.PlayerPrefs.SetInt("twitterbutton", UnityEngine.PlayerPrefs.GetInt("twitterbutton") + 1);
         if (UnityEngine.Social.localUser.authenticated)
@@ -222,10 +222,10 @@ public class TitleMenu : MonoBehaviour
         this.uigrid.Reposition();
         this.uilabel = (UILabel)this.r_label.GetComponent("UILabel");
         title = string.Empty;
-        if (RuntimeServices.EqualityOperator(this.mode, 1)) title += "Score Attack\n";
+        if (this.mode == 1) title += "Score Attack\n";
         else title += "Time Attack\n";
-        if (RuntimeServices.EqualityOperator(this.level, 0)) title += "Easy";
-        else if (RuntimeServices.EqualityOperator(this.level, 1)) title += "Normal";
+        if (this.level == 0) title += "Easy";
+        else if (this.level == 1) title += "Normal";
         else title += "Hard";
         this.uilabel.text = title;
         scores = new float[]{UnityEngine.PlayerPrefs.GetFloat(this.mode + "-" + this.level + "-0"), UnityEngine.PlayerPrefs.GetFloat(this.mode + "-" + this.level + "-1"), UnityEngine.PlayerPrefs.GetFloat(this.mode + "-" + this.level + "-2")};
@@ -235,7 +235,7 @@ public class TitleMenu : MonoBehaviour
         rank1 = this.p_record.transform.FindChild("HighScore/12").gameObject;
         rank2 = this.p_record.transform.FindChild("HighScore/22").gameObject;
         rank3 = this.p_record.transform.FindChild("HighScore/32").gameObject;
-        if (RuntimeServices.EqualityOperator(this.mode, 0))
+        if (this.mode == 0)
         {
             this.uilabel = (UILabel)rank1.GetComponent("UILabel");
             this.uilabel.text = string.Format("{1:0}:{2:00}.{3:000}", UnityEngine.Mathf.Floor(scores[0] / 3600f), UnityEngine.Mathf.Floor(scores[0] / 60f), UnityEngine.Mathf.Floor(scores[0] % 60f), (scores[0] % 1) * 1000);
@@ -387,7 +387,7 @@ public class TitleMenu : MonoBehaviour
         if (!UnityEngine.PlayerPrefs.HasKey("background")) UnityEngine.PlayerPrefs.SetInt("background", 1);
         UICheckbox checkbox = null;
         checkbox = (UICheckbox)this.check_background.GetComponent("UICheckbox");
-        if (RuntimeServices.EqualityOperator(UnityEngine.PlayerPrefs.GetInt("background"), 0)) checkbox.isChecked = false;
+        if (UnityEngine.PlayerPrefs.GetInt("background") == 0) checkbox.isChecked = false;
         else checkbox.isChecked = true;
         // set skybox
         this.s_background();

@@ -47,7 +47,7 @@ public class myGUI : MonoBehaviour
     public virtual void Update()
     {
         int situation;
-        if (!RuntimeServices.EqualityOperator(this.tmp_view, this.gameControler.situation))
+        if (!object.Equals(this.tmp_view, this.gameControler.situation))
         {
             situation = this.gameControler.situation;
             if (situation == 0)
@@ -75,7 +75,7 @@ public class myGUI : MonoBehaviour
         this.tmp_view = this.gameControler.situation;
         float score = this.gameControler.Score;
         float highScore = this.gameControler.HighScore;
-        if (RuntimeServices.EqualityOperator(this.gameControler.gameMode, 0))
+        if (object.Equals(this.gameControler.gameMode, 0))
         {
             this.changeGUILabelText(this.l_score, string.Format("{0:0}:{1:00}", UnityEngine.Mathf.Floor(score / 60f), UnityEngine.Mathf.Floor(score % 60f)));
             this.changeGUILabelText(this.l_highscore, string.Format("{0:0}:{1:00}.{2:000}", UnityEngine.Mathf.Floor(highScore / 60f), UnityEngine.Mathf.Floor(highScore % 60f), (highScore % 1) * 1000));
@@ -159,7 +159,7 @@ public class myGUI : MonoBehaviour
         grid.Reposition();
         scores = this.gameControler.getHighScore();
         label = null;
-        if (RuntimeServices.EqualityOperator(this.gameControler.gameMode, 0))
+        if (object.Equals(this.gameControler.gameMode, 0))
         {
             label = (UILabel)this.l_result_1.GetComponent("UILabel");
             label.text = string.Format("{1:0}:{2:00}.{3:000}", UnityEngine.Mathf.Floor(scores[0] / 3600f), UnityEngine.Mathf.Floor(scores[0] / 60f), UnityEngine.Mathf.Floor(scores[0] % 60f), (scores[0] % 1) * 1000);
