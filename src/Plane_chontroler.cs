@@ -59,9 +59,7 @@ public class Plane_Controler : MonoBehaviour {
 		key_space = key_escape = false;
 		//ポーズ機能
 		if(space){
-			object audio=se;
-			if (!(audio is AudioClip))audio = Boo.Lang.Runtime.RuntimeServices.Coerce(audio, typeof(AudioClip));
-			NGUITools.PlaySound((AudioClip)audio);
+			NGUITools.PlaySound((AudioClip)se);
 			if(gameControler.situation == 0){
 				Application.LoadLevel("Game");
 				gameControler.Start();

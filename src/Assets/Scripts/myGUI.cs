@@ -81,27 +81,18 @@ public class myGUI : MonoBehaviour
             this.changeGUILabelText(this.l_highscore, string.Format("{0:0}:{1:00}.{2:000}", UnityEngine.Mathf.Floor(highScore / 60f), UnityEngine.Mathf.Floor(highScore % 60f), (highScore % 1) * 1000));
             if (this.gameControler.Goal)
             {
-                myGUI self = this;
-                object resultLabel = this.l_result_score;
-                if (!(resultLabel is GameObject)) resultLabel = RuntimeServices.Coerce(resultLabel, typeof(GameObject));
-                self.changeGUILabelText((GameObject)resultLabel, string.Format("{0:0}:{1:00}.{2:000}", UnityEngine.Mathf.Floor(score / 60f), UnityEngine.Mathf.Floor(score % 60f), (score % 1) * 1000));
+                this.changeGUILabelText((GameObject)this.l_result_score, string.Format("{0:0}:{1:00}.{2:000}", UnityEngine.Mathf.Floor(score / 60f), UnityEngine.Mathf.Floor(score % 60f), (score % 1) * 1000));
             }
             else
             {
-                myGUI self = this;
-                object resultLabel = this.l_result_score;
-                if (!(resultLabel is GameObject)) resultLabel = RuntimeServices.Coerce(resultLabel, typeof(GameObject));
-                self.changeGUILabelText((GameObject)resultLabel, "Retire");
+                this.changeGUILabelText((GameObject)this.l_result_score, "Retire");
             }
         }
         else
         {
             this.changeGUILabelText(this.l_score, string.Empty + score);
             this.changeGUILabelText(this.l_highscore, string.Empty + highScore);
-            myGUI self = this;
-            object resultLabel = this.l_result_score;
-            if (!(resultLabel is GameObject)) resultLabel = RuntimeServices.Coerce(resultLabel, typeof(GameObject));
-            self.changeGUILabelText((GameObject)resultLabel, string.Empty + score);
+            this.changeGUILabelText((GameObject)this.l_result_score, string.Empty + score);
         }
     }
 
