@@ -1,10 +1,6 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine.SocialPlatforms;
-using UnityScript.Lang;
-using Boo.Lang.Runtime.DynamicDispatching;
 
 [System.Serializable]
 public class myGUI : MonoBehaviour
