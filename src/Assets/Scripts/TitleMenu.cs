@@ -280,9 +280,9 @@ public class TitleMenu : MonoBehaviour
     {
         UIPanel panel = null;
         panel = (UIPanel)this.p_delete.GetComponent("UIPanel");
-        panel.alpha = (float)1;
+        panel.alpha = 1;
         panel = (UIPanel)this.p_option.GetComponent("UIPanel");
-        panel.alpha = (float)0;
+        panel.alpha = 0;
         this.delete_level = 0;
         this.d_delete();
     }
@@ -291,9 +291,9 @@ public class TitleMenu : MonoBehaviour
     {
         UIPanel panel = null;
         panel = (UIPanel)this.p_specialthanks.GetComponent("UIPanel");
-        panel.alpha = (float)1;
+        panel.alpha = 1;
         panel = (UIPanel)this.p_option.GetComponent("UIPanel");
-        panel.alpha = (float)0;
+        panel.alpha = 0;
     }
 
     public virtual void d_delete()
@@ -339,9 +339,9 @@ public class TitleMenu : MonoBehaviour
     {
         UIPanel panel = null;
         panel = (UIPanel)this.p_option.GetComponent("UIPanel");
-        panel.alpha = (float)1;
+        panel.alpha = 1;
         panel = (UIPanel)this.p_delete.GetComponent("UIPanel");
-        panel.alpha = (float)0;
+        panel.alpha = 0;
         this.delete_level = 0;
     }
 
@@ -351,18 +351,18 @@ public class TitleMenu : MonoBehaviour
     {
         UIPanel panel = null;
         panel = (UIPanel)this.p_specialthanks.GetComponent("UIPanel");
-        panel.alpha = (float)0;
+        panel.alpha = 0;
         panel = (UIPanel)this.p_option.GetComponent("UIPanel");
-        panel.alpha = (float)1;
+        panel.alpha = 1;
     }
 
     public virtual void s_credit()
     {
         UIPanel panel = null;
         panel = (UIPanel)this.p_option.GetComponent("UIPanel");
-        panel.alpha = (float)0;
+        panel.alpha = 0;
         panel = (UIPanel)this.p_credit.GetComponent("UIPanel");
-        panel.alpha = (float)1;
+        panel.alpha = 1;
     }
 
     public virtual void loadSetting()
@@ -410,9 +410,9 @@ public class TitleMenu : MonoBehaviour
     {
         UIPanel panel = null;
         panel = (UIPanel)this.p_option.GetComponent("UIPanel");
-        panel.alpha = (float)1;
+        panel.alpha = 1;
         panel = (UIPanel)this.p_credit.GetComponent("UIPanel");
-        panel.alpha = (float)0;
+        panel.alpha = 0;
     }
 
     public virtual void changeUIPanel(UnityEngine.GameObject change_obj1, UnityEngine.GameObject change_obj2)
@@ -447,8 +447,8 @@ public class TitleMenu : MonoBehaviour
         };
         if (this.timer >= steps)
         {
-            this.obj1.transform.position = new UnityEngine.Vector3(this.obj2_pos[0], this.obj2_pos[1], (float)0);
-            this.obj2.transform.position = new UnityEngine.Vector3((float)0, (float)0, (float)0);
+            this.obj1.transform.position = new UnityEngine.Vector3(this.obj2_pos[0], this.obj2_pos[1], 0);
+            this.obj2.transform.position = new UnityEngine.Vector3(0, 0, 0);
             this.changePanel = false;
         }
         else

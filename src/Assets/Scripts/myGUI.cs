@@ -54,17 +54,17 @@ public class myGUI : MonoBehaviour
             }
             else if (situation == 1)
             {
-                this.hideGameScreen((float)0);
+                this.hideGameScreen(0);
                 this.changePanel(this.p_pause, this.p_play);
             }
             else if (situation == 2)
             {
-                this.hideGameScreen((float)1);
+                this.hideGameScreen(1);
                 this.changePanel(this.p_play, this.p_pause);
             }
             else
             {
-                this.hideGameScreen((float)0);
+                this.hideGameScreen(0);
                 this.changePanel(this.p_gameover, this.p_play);
             }
         }
