@@ -13,14 +13,12 @@ public class Camera_Controler : MonoBehaviour
 	{
 		float myangle = 0.5625f;
 		float height = (Game_Controler.cameraSize * myangle)*2;
-		var pos_x = 0;
 		Vector3 pos = transform.position;
-		pos.x = pos_x;
+		pos.x = 0;
 		transform.position = pos;
 
-		var pos_y = target.transform.position.y - height*1/2;
 		pos = transform.position;
-		pos.y = pos_y;
+		pos.y = target.transform.position.y - height*1/2;
 		transform.position = pos;
 
 	}

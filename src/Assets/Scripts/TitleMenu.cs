@@ -195,23 +195,19 @@ public class TitleMenu : MonoBehaviour
         string title;
         float[] scores;
         UnityEngine.GameObject rank1, rank2, rank3;
-        int scorePosX;
         UnityEngine.Vector3 scorePos;
-        int timePosX;
         UnityEngine.Vector3 timePos;
         if (this.mode == 1)
         {
-            scorePosX = -170;
             scorePos = this.highscore.transform.localPosition;
-            scorePos.x = scorePosX;
+            scorePos.x = -170;
             this.highscore.transform.localPosition = scorePos;
             this.uigrid.cellWidth = 400;
         }
         else
         {
-            timePosX = -220;
             timePos = this.highscore.transform.localPosition;
-            timePos.x = timePosX;
+            timePos.x = -220;
             this.highscore.transform.localPosition = timePos;
             this.uigrid.cellWidth = 500;
         }

@@ -123,23 +123,19 @@ public class myGUI : MonoBehaviour
         grid = (UIGrid)highScoreObj.GetComponent("UIGrid");
         float[] scores;
         UILabel label;
-        int scorePosX;
         UnityEngine.Vector3 scorePos;
-        int timePosX;
         UnityEngine.Vector3 timePos;
         if (UnityEngine.PlayerPrefs.GetInt("mode") == 1)
         {
-            scorePosX = -40;
             scorePos = highScoreObj.transform.localPosition;
-            scorePos.x = scorePosX;
+            scorePos.x = -40;
             highScoreObj.transform.localPosition = scorePos;
             grid.cellWidth = 100;
         }
         else
         {
-            timePosX = -80;
             timePos = highScoreObj.transform.localPosition;
-            timePos.x = timePosX;
+            timePos.x = -80;
             highScoreObj.transform.localPosition = timePos;
             grid.cellWidth = 180;
         }
@@ -177,7 +173,6 @@ public class myGUI : MonoBehaviour
     {
         UILabel uiLabel = null;
         UnityEngine.Vector3 scale;
-        scale = new UnityEngine.Vector3();
         scale = label.transform.localScale;
         uiLabel = (UILabel)label.GetComponent("UILabel");
         uiLabel.text = text;
