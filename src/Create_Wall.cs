@@ -117,7 +117,7 @@ public class Create_Wall : MonoBehaviour {
 		if(!(fieldarea >= basewall_R[1]+spacewidth))basewall_R[1] = fieldarea-spacewidth/2;
 
 		float rand_pos;
-		if( center < -0.5f || center > 0.5f )
+		if( center < -fieldarea || center > fieldarea )
 			rand_pos= Random.Range(basewall_R[0], basewall_R[1]);
 		else
 			rand_pos = center;
