@@ -11,8 +11,8 @@ public class Camera_Controler : MonoBehaviour
 	// Update is called once per frame
 	public virtual void LateUpdate ()
 	{
-		float myangle = 0.5625f;
-		float height = (Game_Controler.cameraSize * myangle)*2;
+		float aspect = 0.5625f;
+		float height = (Game_Controler.cameraSize * aspect)*2;
 		Vector3 pos = transform.position;
 		pos.x = 0;
 		transform.position = pos;

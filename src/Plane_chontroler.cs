@@ -86,8 +86,8 @@ public class Plane_Controler : MonoBehaviour {
 				//キーボードの場合 -1..0..+1
 				if(Application.platform == RuntimePlatform.Android){
 					float center_x = Screen.width/2;//画面中央のX座標
-					int shitsumon_field = 200;//真ん中が不感帯なので 不感帯の幅
-					float touch_angle = (center_x - Input.mousePosition.x)/(Screen.width-shitsumon_field)*2*limitangle;//角度 max = angle ,min = -1*angle
+					int deadzone_width = 200;//真ん中が不感帯なので 不感帯の幅
+					float touch_angle = (center_x - Input.mousePosition.x)/(Screen.width-deadzone_width)*2*limitangle;//角度 max = angle ,min = -1*angle
 					if (-limitangle >= touch_angle){
 						touch_angle = -limitangle;
 					}else if(touch_angle >= limitangle){
